@@ -11,6 +11,17 @@ namespace monacoGP_XNA
 {
     public class clsConfig
     {
+        //...vehicle states, entity types and game states by the names clsVehicle uses
+        public const int cnstIntStateNormal = structEntityTypeVehicleStates.cnstIntDriving;
+        public const int cnstIntStateSkid = structEntityTypeVehicleStates.cnstIntSkidding;
+        public const int cnstIntStateCrashed = structEntityTypeVehicleStates.cnstIntCrashing;
+        public const int cnstIntStateIce = structEntityTypeVehicleStates.cnstIntIce;
+        public const int cnstIntWET_PLAYER = structEntityType.cnstIntPlayer;
+        public const int cnstIntWET_NPC = structEntityType.cnstIntAI;
+        public const int cnstIntStateLevelINIT = structGameState.cnstIntInit;
+        public const int cnstIntStateLevelRUNNING = structGameState.cnstIntPlaying;
+        public const int cnstIntStateLevelWINNER = structGameState.cnstIntGameOver;
+
         public int mintProp_AIMaxAllowed;
         public int mintProp_AICheckStateRate;
         public int mintProp_AILookAheadYpx;

@@ -565,7 +565,7 @@ namespace monacoGP_XNA
 
 
 
-      Texture2D t=new Texture2D(inGD,1,1,1,TextureUsage.None,SurfaceFormat.Color);//Color can be any colour you want. t now does represent a Texture2D
+      Texture2D t=new Texture2D(inGD,1,1,false,SurfaceFormat.Color);//Color can be any colour you want. t now does represent a Texture2D
 
       t.SetData<Color>(new[] { Color.Yellow });
 
