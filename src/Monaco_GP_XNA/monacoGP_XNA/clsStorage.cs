@@ -235,7 +235,7 @@ namespace monacoGP_XNA
                     string fullPathName = Path.Combine(container.Path, mstrFN);
 
 
-                    fsStream = File.Open(fullPathName, FileMode.OpenOrCreate);
+                    fsStream = File.Open(fullPathName, FileMode.Create);
 
 
 
