@@ -131,6 +131,30 @@ public class gameTests
     }
 
     [Fact]
+    public void anAICarBehindAnotherFollowsItsSpeedUntilApart()
+    {
+        testMain g = testMain.get();
+        clsVehicle[] cars = g.gLU.gArrVehicle;
+        g.startPlaying();
+        g.step(30, Keys.Up);
+
+        cars[3].setY(-400);
+        cars[1].setX(130);
+        cars[1].setY(300);
+        cars[1].setYVel(-12);
+        cars[2].setX(130);
+        cars[2].setY(320);
+        g.step(1, Keys.Up);
+        Assert.True(cars[2].getAIIsSlave());
+        Assert.False(cars[1].getAIIsSlave());
+        Assert.Equal(cars[1].getYVel(), cars[2].getYVel());
+
+        cars[2].setY(500);
+        g.step(1, Keys.Up);
+        Assert.False(cars[2].getAIIsSlave());
+    }
+
+    [Fact]
     public void stageEndLeadsOnByTheSideWhenLicensedAndBackToStageAInTrial()
     {
         testMain g = testMain.get();
