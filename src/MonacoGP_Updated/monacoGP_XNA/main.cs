@@ -137,7 +137,7 @@ namespace monacoGP_XNA
                     }
 
                     player.handleInput(this.gLU.gintGameState, this.gLU);
-                    this.movePlayer();
+                    this.moveCar(0);
                     this.moveAI();
                     this.checkCollisions();
 
@@ -168,7 +168,7 @@ namespace monacoGP_XNA
                 case structGameState.cnstIntGameOver:
                     //...the car coasts to a stop, no control
                     player.handleInput(this.gLU.gintGameState, this.gLU);
-                    this.movePlayer();
+                    this.moveCar(0);
                     this.moveAI();
 
                     if (player.getYVel() == 0)
@@ -309,25 +309,22 @@ namespace monacoGP_XNA
         }
 
         //=========================================================================
-        private void movePlayer()
+        //...one car's move, handed the player's speed, state, X and screen row and the three ai Ys
+        private void moveCar(int inCar)
         {
             clsVehicle[] cars = this.gLU.gArrVehicle;
 
-            cars[0].moveEntity(this.gSoundBank, this.gLU.gintGameState, this.gLU.gClsCamera, this.gLU.gArrTiles,
-                               cars[0].getYVel(), cars[0].getState(), cars[1].getY(), cars[0].getX(),
-                               cars[2].getY(), cars[0].getYRelCam(), ref this.gLU.gclsGameState, this.gLU, cars[3].getY());
+            cars[inCar].moveEntity(this.gSoundBank, this.gLU.gintGameState, this.gLU.gClsCamera, this.gLU.gArrTiles,
+                                   cars[0].getYVel(), cars[0].getState(), cars[1].getY(), cars[0].getX(),
+                                   cars[2].getY(), cars[0].getYRelCam(), ref this.gLU.gclsGameState, this.gLU, cars[3].getY());
         }
 
         //=========================================================================
         private void moveAI()
         {
-            clsVehicle[] cars = this.gLU.gArrVehicle;
-
             for (int i = 1; i <= this.gLU.gClsConfig.getAIMaxAllowed(); i++)
             {
-                cars[i].moveEntity(this.gSoundBank, this.gLU.gintGameState, this.gLU.gClsCamera, this.gLU.gArrTiles,
-                                   cars[0].getYVel(), cars[0].getState(), cars[1].getY(), cars[0].getX(),
-                                   cars[2].getY(), cars[0].getYRelCam(), ref this.gLU.gclsGameState, this.gLU, cars[3].getY());
+                this.moveCar(i);
             }
         }
 
