@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using Microsoft.Xna.Framework;
 using System.Xml.Serialization;
 using monacoGP_XNA;
 using Xunit;
@@ -18,5 +20,12 @@ public class storageTests
         highScoreData loaded = testMain.connectStorage().loadHighScore();
         Assert.Equal(7, loaded.mintBestScore);
         Assert.True(loaded.mblnExists);
+
+        //...a save file that cannot be opened: the load falls back to no best and the save says it failed
+        Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "SavedGames", "monacoGP_XNA", "blocked.sav"));
+        clsStorage blocked = new clsStorage();
+        blocked.connectData("blocked.sav", new GameTime(TimeSpan.FromSeconds(1), TimeSpan.FromSeconds(1)));
+        Assert.Equal(0, blocked.loadHighScore().mintBestScore);
+        Assert.False(blocked.saveHighScore(new highScoreData(7, "", "", true, true)));
     }
 }

@@ -189,8 +189,8 @@ namespace monacoGP_XNA
                     // reset the highScoreData file by name
 
 
-                    fsStream.Close();
-                    container.Dispose();
+                    fsStream?.Close();
+                    container?.Dispose();
 
                     stcRetValue.resetHighScoreData();
                     stcRetValue.mblnUsed = true;
@@ -248,8 +248,8 @@ namespace monacoGP_XNA
                 }
                 catch (Exception e)
                 {
-                    fsStream.Close();
-                    container.Dispose();
+                    fsStream?.Close();
+                    container?.Dispose();
                     blnBooBoo = false;
 
                 }
