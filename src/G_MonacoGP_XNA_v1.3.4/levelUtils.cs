@@ -528,7 +528,7 @@ namespace monacoGP_XNA
                 int intSTRCounter = 0;
                 string strCurVal = "";
 
-                for (int x = 0; x <= intXMLLen; x++)
+                for (int x = 0; x < intXMLLen - 1; x++)
                 {
                     strCurVal = inXMLInput.Substring(x, 2);
 
@@ -551,6 +551,7 @@ namespace monacoGP_XNA
             catch (Exception oEx)
             {
                 Console.Write(oEx);
+                blnRetval = false;
             }
 
             return blnRetval;
@@ -573,7 +574,7 @@ namespace monacoGP_XNA
                 string strToCount = " ";
                 alphaUtils tmp = new alphaUtils();
 
-                intRetval = alphaUtils.countChar(strToCount, inLevelData);
+                intRetval = alphaUtils.countChar(strToCount, inLevelData) + 1;
             }
 
             return intRetval;

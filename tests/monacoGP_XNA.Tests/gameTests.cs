@@ -19,6 +19,9 @@ public class gameTests
         Assert.Equal(new[] { 3, 5, 80, 1, 1, 3 }, new[] { cfg.getAIMaxAllowed(), cfg.getAICheckStateRate(), cfg.getAILookAheadYpx(),
                                                           cfg.getAISmoothSteer(), cfg.getAIRandomSpeed(), cfg.getPLYCrashSpeed() });
 
+        //...every row of a stage's text is loaded, its last one too
+        Assert.Equal(g.Content.Load<string>("01.xml").Trim().Split('\n').Length * 8, g.gLU.gArrTiles0.Length);
+
         clsTile[][] stages = { g.gLU.gArrTiles0, g.gLU.gArrTiles1, g.gLU.gArrTiles2, g.gLU.gArrTiles3, g.gLU.gArrTiles4, g.gLU.gArrTiles5 };
         int[] allowed = Enumerable.Range(1, 19).Concat(Enumerable.Range(95, 5)).ToArray();
         for (int s = 0; s < stages.Length; s++)
