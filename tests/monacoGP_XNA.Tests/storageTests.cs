@@ -1,6 +1,5 @@
-using System;
 using System.IO;
-using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Storage;
 using System.Xml.Serialization;
 using monacoGP_XNA;
 using Xunit;
@@ -22,9 +21,8 @@ public class storageTests
         Assert.True(loaded.mblnExists);
 
         //...a save file that cannot be opened: the load falls back to no best and the save says it failed
-        Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "SavedGames", "monacoGP_XNA", "blocked.sav"));
-        clsStorage blocked = new clsStorage();
-        blocked.connectData("blocked.sav", new GameTime(TimeSpan.FromSeconds(1), TimeSpan.FromSeconds(1)));
+        Directory.CreateDirectory(Path.Combine(new StorageDevice().OpenContainer("monacoGP_XNA").Path, "blocked.sav"));
+        clsStorage blocked = testMain.connectStorage("blocked.sav");
         Assert.Equal(0, blocked.loadHighScore().mintBestScore);
         Assert.False(blocked.saveHighScore(new highScoreData(7, "", "", true, true)));
     }

@@ -30,10 +30,10 @@ public class testMain : main
         Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "monacoGP_tests_" + Guid.NewGuid().ToString("N")));
     }
 
-    internal static clsStorage connectStorage()
+    internal static clsStorage connectStorage(string inFile = cnstStrFile)
     {
         clsStorage storage = new clsStorage();
-        storage.connectData(cnstStrFile, new GameTime(TimeSpan.FromSeconds(1), TimeSpan.FromSeconds(1)));
+        storage.connectData(inFile, new GameTime(TimeSpan.FromSeconds(1), TimeSpan.FromSeconds(1)));
         return storage;
     }
 
