@@ -21,7 +21,7 @@ namespace monacoGP_XNA
         /// </summary>
         public Vector2 position = new Vector2(0, 0);
         #endregion
-        #region Mehtods
+        #region Methods
         public void LoadContent(ContentManager theContentManager, string theAssetName)
         {
             mSpriteTexture = theContentManager.Load<Texture2D>(theAssetName);

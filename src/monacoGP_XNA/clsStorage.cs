@@ -9,7 +9,7 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using Microsoft.Xna.Framework.Storage;
-// this is the XMA high score saving storage class
+// this is the XNA high score saving storage class
 
 namespace monacoGP_XNA
 {
