@@ -161,9 +161,9 @@ namespace monacoGP_XNA
 			mintPropMaxSpeed = 20;
 			mintPropAcceleration = 1;
       mintPropOffRoadSlowDown = 2;
-			mintPropWorldEntityType = 0;
+			mintPropWorldEntityType = clsConfig.cnstIntWET_PLAYER;
 
-			mintPropState = 0;
+			mintPropState = clsConfig.cnstIntStateNormal;
 
 		mblnPropArrSndHeld=new bool[21];
 		marrCues=new Cue[21];
@@ -2000,7 +2000,7 @@ private int fnGetAI_X_LeftOrRightValid(int inPlayerX, int inPlayerY, int inCamer
       int intRealTile2=0;
       intRealTile2=this.getCurrentTile();
 
-      int intRealTile3=this.fnIsColliding(this.getX(), this.mintPropYRelCAM, inCam.getYOffSet(), inTiles, 0, ref intRealTile, false);
+      int intRealTile3=this.fnIsColliding(this.getX(), this.mintPropYRelCAM, inCam.getYOffSet(), inTiles, clsConfig.cnstIntWET_PLAYER, ref intRealTile, false);
 
 
 
@@ -2008,7 +2008,7 @@ private int fnGetAI_X_LeftOrRightValid(int inPlayerX, int inPlayerY, int inCamer
 
             switch (intAbsType)
 			{
-             	case 02:
+             	case structTileTypes.cnstInt2Road:
 
                 if (this.getState()!=clsConfig.cnstIntStateCrashed)
                 {
@@ -2016,7 +2016,7 @@ private int fnGetAI_X_LeftOrRightValid(int inPlayerX, int inPlayerY, int inCamer
    				}
 		 	    break;
 
-            	case 11:
+            	case structTileTypes.cnstInt11Tunnel:
 
                 if (this.getState()!=clsConfig.cnstIntStateCrashed)
                 {
@@ -2024,7 +2024,7 @@ private int fnGetAI_X_LeftOrRightValid(int inPlayerX, int inPlayerY, int inCamer
     			}
 		 		break;
 
-            	case 12:
+            	case structTileTypes.cnstInt12Ice:
                 if (this.getState()!=clsConfig.cnstIntStateCrashed)
                 {
 					this.setState(clsConfig.cnstIntStateIce);
@@ -2034,10 +2034,10 @@ private int fnGetAI_X_LeftOrRightValid(int inPlayerX, int inPlayerY, int inCamer
 			//Skid Case;
 			//Note No Break Intentionally Between Skid Cases;
 
-            case 96:
-            case 97:
-            case 98:
-            case 99:
+            case structTileTypes.cnstInt96WarnStageFork:
+            case structTileTypes.cnstInt97GrantTime:
+            case structTileTypes.cnstInt98Open:
+            case structTileTypes.cnstInt99Close:
             	//Skid Case;
                 if (this.getState()!=clsConfig.cnstIntStateCrashed)
                 {
@@ -2068,14 +2068,14 @@ private int fnGetAI_X_LeftOrRightValid(int inPlayerX, int inPlayerY, int inCamer
 
 
 
-            	case 02:
+            	case structTileTypes.cnstInt2Road:
 
             		this.setHeadLight(false);
 
             		break;
 
 
-            	case 11:
+            	case structTileTypes.cnstInt11Tunnel:
 	            	switch (this.getWorldEntityType())
 					{
 		            	case clsConfig.cnstIntWET_PLAYER:
@@ -2089,7 +2089,7 @@ private int fnGetAI_X_LeftOrRightValid(int inPlayerX, int inPlayerY, int inCamer
 
 
 
-            	case 10:
+            	case structTileTypes.cnstInt10TunnelWall:
 
           	    	switch (this.getWorldEntityType())
 				    {
@@ -2105,7 +2105,7 @@ private int fnGetAI_X_LeftOrRightValid(int inPlayerX, int inPlayerY, int inCamer
 
 
 
-				case 18:
+				case structTileTypes.cnstInt18TunnelRoad:
 
 					switch (this.getWorldEntityType())
 				    {
@@ -2121,7 +2121,7 @@ private int fnGetAI_X_LeftOrRightValid(int inPlayerX, int inPlayerY, int inCamer
 
 
 
-            	case 12:
+            	case structTileTypes.cnstInt12Ice:
 
 					this.setHeadLight(false);
 
@@ -2129,7 +2129,7 @@ private int fnGetAI_X_LeftOrRightValid(int inPlayerX, int inPlayerY, int inCamer
 
 				default:
 
-				if (intRealTile == 11 || intRealTile == 10 || intRealTile == 18 )
+				if (intRealTile == structTileTypes.cnstInt11Tunnel || intRealTile == structTileTypes.cnstInt10TunnelWall || intRealTile == structTileTypes.cnstInt18TunnelRoad )
 				{
 				    this.setHeadLight(true);
 				}
@@ -2241,7 +2241,7 @@ if (boolColl==true)
 
         	if (marrCues[soundIndex]==null)
         	{
-              if (this.getCurrentTile()==11 || this.getCurrentTile()==10)
+              if (this.getCurrentTile()==structTileTypes.cnstInt11Tunnel || this.getCurrentTile()==structTileTypes.cnstInt10TunnelWall)
               {
               	marrCues[soundIndex]=inSB.GetCue("01e");
               }
@@ -2269,7 +2269,7 @@ if (boolColl==true)
 
 		if (soundIndex<10)
 		{
-			if (this.getCurrentTile()==11 || this.getCurrentTile()==10)
+			if (this.getCurrentTile()==structTileTypes.cnstInt11Tunnel || this.getCurrentTile()==structTileTypes.cnstInt10TunnelWall)
 			{
 				strSndIndex=soundIndex.ToString("0#") + "e";
 			}
@@ -2280,7 +2280,7 @@ if (boolColl==true)
 		}
 		else
 		{
-			if (this.getCurrentTile()==11 || this.getCurrentTile()==10)
+			if (this.getCurrentTile()==structTileTypes.cnstInt11Tunnel || this.getCurrentTile()==structTileTypes.cnstInt10TunnelWall)
 			{
 
               strSndIndex=soundIndex.ToString("##") + "e";
@@ -2413,25 +2413,25 @@ if (boolColl==true)
 
             switch (Math.Abs(inTile))
             {
-                case 2:
+                case structTileTypes.cnstInt2Road:
                     opVal=true;
                     break;
-                case 11:
+                case structTileTypes.cnstInt11Tunnel:
                     opVal=true;
                     break;
-                case 12:
+                case structTileTypes.cnstInt12Ice:
                     opVal=true;
                     break;
-                case 19:
+                case structTileTypes.cnstInt19CheqFlag:
                     opVal=true;
                     break;
-                case 95:
+                case structTileTypes.cnstInt95CheqFlagEnd:
                     opVal=true;
                     break;
-                case 97:
+                case structTileTypes.cnstInt97GrantTime:
                     opVal=true;
                     break;
-                case 99:
+                case structTileTypes.cnstInt99Close:
                     opVal=true;
                     break;
 
@@ -2816,9 +2816,9 @@ if (boolColl==true)
                     sotnx1=0;
                 }
 
-                if (sotnx1>720)
+                if (sotnx1>lu.gcnstIntWindowHeight)
                 {
-                    sotnx1=720;
+                    sotnx1=lu.gcnstIntWindowHeight;
                 }
 
                 if (this.mintPropAINewXLeftOrRight==0)
@@ -2905,7 +2905,7 @@ if (boolColl==true)
 
                 int dummy=0;
 
-                int intColT=this.fnIsColliding(intArgY, intArgX, inCam.getYOffSet(), inTiles, 1, ref dummy, true);
+                int intColT=this.fnIsColliding(intArgY, intArgX, inCam.getYOffSet(), inTiles, clsConfig.cnstIntWET_NPC, ref dummy, true);
                 //fnIsColliding also sets the AILookAheadX/Y properties of this NPC.
 
                 bool boolAIAscertDO_IsCarriageWayComitted=false;
@@ -3010,13 +3010,13 @@ if (boolColl==true)
 
                 switch (showit)
             		{
-                		case 11:
+                		case structTileTypes.cnstInt11Tunnel:
                     		mblnPropAIIsHeadlightOn=true;
                     		break;
-                 		case 10:
+                 		case structTileTypes.cnstInt10TunnelWall:
                     		mblnPropAIIsHeadlightOn=true;
                     		break;
-            			case 18:
+            			case structTileTypes.cnstInt18TunnelRoad:
 							mblnPropAIIsHeadlightOn=true;
 							break;
 						default:

@@ -25,7 +25,7 @@ namespace monacoGP_XNA
         //...global non-constant declarations
         public int gintTilesPerRow = 8; //...ie worked by(taking width) / 40
 
-        public int gintGameState = 4; //...[not started]
+        public int gintGameState = structGameState.cnstIntFadeWhite; //...[not started]
 
         public int gintAIGlobalYVel = 0;
 
@@ -292,13 +292,13 @@ namespace monacoGP_XNA
 
                 //...the following block will setup the camera for viewing - note how drvAreaY is been treated. This drvAreaY
                 //   will be used by the camera to deduct from the total offset as the car is driven through the map.
-                int intCalcDRVAreaY = intTotalRows * 40 - this.gcnstIntWindowHeight;
-                int intCalcDRVAreaY_EXT_01_01 = intTotalRows_2001 * 40 - this.gcnstIntWindowHeight;
-                int intCalcDRVAreaY_EXT_01_02 = intTotalRows_2002 * 40 - this.gcnstIntWindowHeight;
+                int intCalcDRVAreaY = intTotalRows * clsTile.gcnstIntTileWidthHeight - this.gcnstIntWindowHeight;
+                int intCalcDRVAreaY_EXT_01_01 = intTotalRows_2001 * clsTile.gcnstIntTileWidthHeight - this.gcnstIntWindowHeight;
+                int intCalcDRVAreaY_EXT_01_02 = intTotalRows_2002 * clsTile.gcnstIntTileWidthHeight - this.gcnstIntWindowHeight;
 
-                int intCalcDRVAreaY_EXT_02_01 = intTotalRows_3001 * 40 - this.gcnstIntWindowHeight;
-                int intCalcDRVAreaY_EXT_02_02 = intTotalRows_3002 * 40 - this.gcnstIntWindowHeight;
-                int intCalcDRVAreaY_EXT_02_03 = intTotalRows_3003 * 40 - this.gcnstIntWindowHeight;
+                int intCalcDRVAreaY_EXT_02_01 = intTotalRows_3001 * clsTile.gcnstIntTileWidthHeight - this.gcnstIntWindowHeight;
+                int intCalcDRVAreaY_EXT_02_02 = intTotalRows_3002 * clsTile.gcnstIntTileWidthHeight - this.gcnstIntWindowHeight;
+                int intCalcDRVAreaY_EXT_02_03 = intTotalRows_3003 * clsTile.gcnstIntTileWidthHeight - this.gcnstIntWindowHeight;
 
                 //...init camera object
                 this.gClsCamera = new clsCamera(480, 0,
@@ -452,7 +452,7 @@ namespace monacoGP_XNA
                 //...add car object for drawing into game engine
                 this.gArrVehicle = new clsVehicle[5]; //Note the [5] is the membmer of QC cars in the game.
                 this.gArrVehicle[0] = new clsVehicle();
-                this.gArrVehicle[0].setWETAndImage(0, //...allow hydro plane effect (to look like sliding around) for pole position
+                this.gArrVehicle[0].setWETAndImage(structEntityType.cnstIntPlayer, //...allow hydro plane effect (to look like sliding around) for pole position
                                                     "bmpImgCarRedUp", //...image up
                                                     "bmpImgCarRedDown", //...image down
                                                     "bmpImgCarHeadLightV2", //...headlights
@@ -461,7 +461,7 @@ namespace monacoGP_XNA
                                                     );
 
                 this.gArrVehicle[1] = new clsVehicle();
-                this.gArrVehicle[1].setWETAndImage(1, //...allow hydro plan effect
+                this.gArrVehicle[1].setWETAndImage(structEntityType.cnstIntAI, //...allow hydro plan effect
                                                     "bmpImgCarYellowUp", //...image up
                                                     "bmpImgCarYellowDown", //...image down
                                                     "bmpImgCarHeadLightV2", //...headlights
@@ -470,7 +470,7 @@ namespace monacoGP_XNA
                                                    );
 
                 this.gArrVehicle[2] = new clsVehicle();
-                this.gArrVehicle[2].setWETAndImage(1, //...allow hydro plan effect
+                this.gArrVehicle[2].setWETAndImage(structEntityType.cnstIntAI, //...allow hydro plan effect
                                                     "bmpImgCarPurpleUp", //...image up
                                                     "bmpImgCarPurpleDown", //...image down
                                                     "bmpImgCarHeadLightV2", //...headlights
@@ -479,7 +479,7 @@ namespace monacoGP_XNA
                                                    );
 
                 this.gArrVehicle[3] = new clsVehicle();
-                this.gArrVehicle[3].setWETAndImage(1, //...allow hydro plan effect
+                this.gArrVehicle[3].setWETAndImage(structEntityType.cnstIntAI, //...allow hydro plan effect
                                                     "bmpImgCarGreenUp", //...image up
                                                     "bmpImgCarGreenDown", //...image down
                                                     "bmpImgCarHeadLightV2", //...headlights
@@ -488,7 +488,7 @@ namespace monacoGP_XNA
                                                    );
 
                 this.gArrVehicle[4] = new clsVehicle();
-                this.gArrVehicle[4].setWETAndImage(1, //...allow hydro plan effect
+                this.gArrVehicle[4].setWETAndImage(structEntityType.cnstIntAI, //...allow hydro plan effect
                                                     "bmpImgCarBlueUp", //...image up
                                                     "bmpImgCarBlueDown", //...image down
                                                     "bmpImgCarHeadLightV2", //...headlights
@@ -537,11 +537,11 @@ namespace monacoGP_XNA
                         inTiles[intSTRCounter] = new clsTile(intX, intY, Convert.ToInt32(strCurVal));
                         intSTRCounter++;
 
-                        intX += 40;
+                        intX += clsTile.gcnstIntTileWidthHeight;
 
                         if (intX > 280)
                         {
-                            intY += 40;
+                            intY += clsTile.gcnstIntTileWidthHeight;
                             intX = 0;
                         }
                     }
@@ -665,28 +665,28 @@ namespace monacoGP_XNA
 
                 switch (intTileType)
                 {
-                    case 96: // OBJECT - Screen HUD Overlay - ! (normal)
-                    case 97: // OBJECT - Screen HUD Overlay - ! (CRITICAL)
-                    case 98: // OBJECT - Screen HUD Overlay - ! (flipped down)
-                    case 99: // OBJECT - Screen HUD Overlay - ! (CRITICAL)
+                    case structTileTypes.cnstInt96WarnStageFork: // OBJECT - Screen HUD Overlay - ! (normal)
+                    case structTileTypes.cnstInt97GrantTime: // OBJECT - Screen HUD Overlay - ! (CRITICAL)
+                    case structTileTypes.cnstInt98Open: // OBJECT - Screen HUD Overlay - ! (flipped down)
+                    case structTileTypes.cnstInt99Close: // OBJECT - Screen HUD Overlay - ! (CRITICAL)
 
                         int intConvertX = inTiles[intNext].getPropX() + this.gClsCamera.getXOffSet();
 
                         if (blnIsLeftRow == true && blnIsRightRow == false)
                         {
-                            gClsGPU.drawSpriteByCopy(this.gArrSprite[2], inSB, intConvertX - 80, inTiles[intNext].getPropY() - this.gClsCamera.getYOffSet());
-                            gClsGPU.drawSpriteByCopy(this.gArrSprite[2], inSB, intConvertX - 40, inTiles[intNext].getPropY() - this.gClsCamera.getYOffSet());
+                            gClsGPU.drawSpriteByCopy(this.gArrSprite[structTileTypes.cnstInt2Road], inSB, intConvertX - 80, inTiles[intNext].getPropY() - this.gClsCamera.getYOffSet());
+                            gClsGPU.drawSpriteByCopy(this.gArrSprite[structTileTypes.cnstInt2Road], inSB, intConvertX - 40, inTiles[intNext].getPropY() - this.gClsCamera.getYOffSet());
                         }
                         else if (blnIsLeftRow == false)
                         {
                             if (blnIsRightRow == true)
                             {
-                                gClsGPU.drawSpriteByCopy(this.gArrSprite[2], inSB, intConvertX + 80, inTiles[intNext].getPropY() - this.gClsCamera.getYOffSet());
-                                gClsGPU.drawSpriteByCopy(this.gArrSprite[2], inSB, intConvertX + 40, inTiles[intNext].getPropY() - this.gClsCamera.getYOffSet());
+                                gClsGPU.drawSpriteByCopy(this.gArrSprite[structTileTypes.cnstInt2Road], inSB, intConvertX + 80, inTiles[intNext].getPropY() - this.gClsCamera.getYOffSet());
+                                gClsGPU.drawSpriteByCopy(this.gArrSprite[structTileTypes.cnstInt2Road], inSB, intConvertX + 40, inTiles[intNext].getPropY() - this.gClsCamera.getYOffSet());
                             }
                         }
 
-                        gClsGPU.drawSpriteByCopy(this.gArrSprite[2], inSB, intConvertX, inTiles[intNext].getPropY() - this.gClsCamera.getYOffSet());
+                        gClsGPU.drawSpriteByCopy(this.gArrSprite[structTileTypes.cnstInt2Road], inSB, intConvertX, inTiles[intNext].getPropY() - this.gClsCamera.getYOffSet());
 
                         //...put in queue
                         for (int x = 0; x <= gArrQueue.GetUpperBound(0); x++)
@@ -700,25 +700,25 @@ namespace monacoGP_XNA
 
                         break;
 
-                    case 95: // OBJECT - Screen HUD Overlay - Exclaimation v2
+                    case structTileTypes.cnstInt95CheqFlagEnd: // OBJECT - Screen HUD Overlay - Exclaimation v2
 
                         int intConvertX2 = inTiles[intNext].getPropX() + this.gClsCamera.getXOffSet();
 
                         if (blnIsLeftRow == true && blnIsRightRow == false)
                         {
-                            gClsGPU.drawSpriteByCopy(this.gArrSprite[19], inSB, intConvertX2 - 80, inTiles[intNext].getPropY() - this.gClsCamera.getYOffSet());
-                            gClsGPU.drawSpriteByCopy(this.gArrSprite[19], inSB, intConvertX2 - 40, inTiles[intNext].getPropY() - this.gClsCamera.getYOffSet());
+                            gClsGPU.drawSpriteByCopy(this.gArrSprite[structTileTypes.cnstInt19CheqFlag], inSB, intConvertX2 - 80, inTiles[intNext].getPropY() - this.gClsCamera.getYOffSet());
+                            gClsGPU.drawSpriteByCopy(this.gArrSprite[structTileTypes.cnstInt19CheqFlag], inSB, intConvertX2 - 40, inTiles[intNext].getPropY() - this.gClsCamera.getYOffSet());
                         }
                         else if (blnIsLeftRow == false)
                         {
                             if (blnIsRightRow == true)
                             {
-                                gClsGPU.drawSpriteByCopy(this.gArrSprite[19], inSB, intConvertX2 + 80, inTiles[intNext].getPropY() - this.gClsCamera.getYOffSet());
-                                gClsGPU.drawSpriteByCopy(this.gArrSprite[19], inSB, intConvertX2 + 40, inTiles[intNext].getPropY() - this.gClsCamera.getYOffSet());
+                                gClsGPU.drawSpriteByCopy(this.gArrSprite[structTileTypes.cnstInt19CheqFlag], inSB, intConvertX2 + 80, inTiles[intNext].getPropY() - this.gClsCamera.getYOffSet());
+                                gClsGPU.drawSpriteByCopy(this.gArrSprite[structTileTypes.cnstInt19CheqFlag], inSB, intConvertX2 + 40, inTiles[intNext].getPropY() - this.gClsCamera.getYOffSet());
                             }
                         }
 
-                        gClsGPU.drawSpriteByCopy(this.gArrSprite[19], inSB, intConvertX2, inTiles[intNext].getPropY() - this.gClsCamera.getYOffSet());
+                        gClsGPU.drawSpriteByCopy(this.gArrSprite[structTileTypes.cnstInt19CheqFlag], inSB, intConvertX2, inTiles[intNext].getPropY() - this.gClsCamera.getYOffSet());
 
                         //...put in queue
                         for (int z = 0; z <= gArrQueue.GetUpperBound(0); z++)
@@ -740,20 +740,20 @@ namespace monacoGP_XNA
                         int intCalcForCurveTypeToConvertToStraight = intTileType;
                         switch (intCalcForCurveTypeToConvertToStraight)
                         {
-                            case 14:
-                                intCalcForCurveTypeToConvertToStraight = 13;
+                            case structTileTypes.cnstInt14WaterBridgeRailRight:
+                                intCalcForCurveTypeToConvertToStraight = structTileTypes.cnstInt13Water;
                                 break;
 
-                            case 15:
-                                intCalcForCurveTypeToConvertToStraight = 13;
+                            case structTileTypes.cnstInt15WaterBridgeRailLeft:
+                                intCalcForCurveTypeToConvertToStraight = structTileTypes.cnstInt13Water;
                                 break;
 
-                            case 16:
-                                intCalcForCurveTypeToConvertToStraight = 13;
+                            case structTileTypes.cnstInt16WaterBridgeRailSupportLeft:
+                                intCalcForCurveTypeToConvertToStraight = structTileTypes.cnstInt13Water;
                                 break;
 
-                            case 17:
-                                intCalcForCurveTypeToConvertToStraight = 13;
+                            case structTileTypes.cnstInt17WaterBridgeRailSupportRight:
+                                intCalcForCurveTypeToConvertToStraight = structTileTypes.cnstInt13Water;
                                 break;
                         }
 
@@ -777,7 +777,7 @@ namespace monacoGP_XNA
                 }
 
                 //...conditional player draw, when outside egi GAMEPLAY (ie: no collision detection) always draw (for menu pages etc)
-                if (this.gintGameState != 2)
+                if (this.gintGameState != structGameState.cnstIntMenu)
                 {
                     this.gArrVehicle[0].draw(inSB, this.gClsCamera, false, inGD);
                 }
@@ -785,7 +785,7 @@ namespace monacoGP_XNA
             }
 
             //...draw up the ai if in the proper game state (NOT going sky-high)
-            if (this.gintGameState == 2 || this.gintGameState == 3 || this.gintGameState == 7 || this.gintGameState == 1)
+            if (this.gintGameState == structGameState.cnstIntMenu || this.gintGameState == structGameState.cnstIntPlaying || this.gintGameState == structGameState.cnstIntPaused || this.gintGameState == structGameState.cnstIntGameOver)
             {
                 this.gArrVehicle[1].draw(inSB, this.gClsCamera, this.gArrVehicle[0].getHeadLight(), inGD);
                 this.gArrVehicle[2].draw(inSB, this.gClsCamera, this.gArrVehicle[0].getHeadLight(), inGD);
@@ -795,7 +795,7 @@ namespace monacoGP_XNA
             //...IMPORTANT: draw car up before the generic ui rule has been applied
             gClsGPU.drawSpriteByCopy(this.mSpriteUITop, inSB, this.gClsCamera.getXOffSet() - 80, 40); // move both -80
 
-            if (this.gintGameState == 2)
+            if (this.gintGameState == structGameState.cnstIntMenu)
             {
                 this.goMAP(this.gclsGameState.getPropPathTAKEN(true), inSB, inGameState);
             }
@@ -807,13 +807,13 @@ namespace monacoGP_XNA
             //...this is where we suppress drawing the rubbish that shows on the left
             for (int intScrollFillerEventX = -80; intScrollFillerEventX <= 320 + 40; intScrollFillerEventX += 40)
             {
-                gClsGPU.drawSpriteByCopy(this.gArrSprite[11], inSB, intScrollFillerEventX + this.gClsCamera.getXOffSet(), 0);
+                gClsGPU.drawSpriteByCopy(this.gArrSprite[structTileTypes.cnstInt11Tunnel], inSB, intScrollFillerEventX + this.gClsCamera.getXOffSet(), 0);
                 //...split up into two item because 0 may just not be enough
-                gClsGPU.drawSpriteByCopy(this.gArrSprite[11], inSB, intScrollFillerEventX + this.gClsCamera.getXOffSet(), this.gcnstIntWindowHeight - 40);
+                gClsGPU.drawSpriteByCopy(this.gArrSprite[structTileTypes.cnstInt11Tunnel], inSB, intScrollFillerEventX + this.gClsCamera.getXOffSet(), this.gcnstIntWindowHeight - 40);
             }
 
             //...IN-GAME Top Line - Score out
-            if (this.gintGameState != 3 || this.gArrVehicle[0].getState() == 2) //...if -3 then dispay nothing when <> arrived
+            if (this.gintGameState != structGameState.cnstIntPlaying || this.gArrVehicle[0].getState() == structEntityTypeVehicleStates.cnstIntCrashing) //...if -3 then dispay nothing when <> arrived
             {
                 this.mintGENERIC_UI_TopFlash++;
 
