@@ -68,10 +68,10 @@ namespace monacoGP_XNA
 
         public void updateGameTime(GameTime inGT, clsTimer inStopWatch)
         {
-            Single lintTimeDifference;
+            int lintTimeDifference;
             int lintNew;
             lintTimeDifference = inStopWatch.get_ticks(inGT) / 1000;
-            lintNew = getGameTimeSTOCK() - (Int32)lintTimeDifference;
+            lintNew = getGameTimeSTOCK() - lintTimeDifference;
             setGameTime(lintNew);
         }
 

@@ -19,42 +19,30 @@ namespace monacoGP_XNA
         public void drawSpriteByCopy(clsSprite inSprite, SpriteBatch inSB,
             int inSpriteX, int inSpriteY)
         {
-            clsSprite localSprite = new clsSprite();
-            localSprite = inSprite;
-            localSprite.position = new Vector2(inSpriteX, inSpriteY);
-            localSprite.Draw(inSB);
-            localSprite = null;
+            inSprite.position = new Vector2(inSpriteX, inSpriteY);
+            inSprite.Draw(inSB);
         }
 
         public void drawSpriteByCopy(clsSprite inSprite, SpriteBatch inSB,
             int inSpriteX, int inSpriteY, bool inTint)
         {
-            clsSprite localSprite = new clsSprite();
-            localSprite = inSprite;
-            localSprite.position = new Vector2(inSpriteX, inSpriteY);
-            localSprite.Draw(inSB, inTint);
-            localSprite = null;
+            inSprite.position = new Vector2(inSpriteX, inSpriteY);
+            inSprite.Draw(inSB, inTint);
         }
 
         public void drawSpriteByCopy(clsSprite inSprite, SpriteBatch inSB,
             int inSpriteX, int inSpriteY, bool inTint, int inTintAmount)
         {
-            clsSprite localSprite = new clsSprite();
-            localSprite = inSprite;
-            localSprite.position = new Vector2(inSpriteX, inSpriteY);
-            localSprite.Draw(inSB, inTint, inTintAmount);
-            localSprite = null;
+            inSprite.position = new Vector2(inSpriteX, inSpriteY);
+            inSprite.Draw(inSB, inTint, inTintAmount);
         }
 
         public void drawSpriteByCopy(clsSprite inSprite, SpriteBatch inSB,
             int inSpriteX, int inSpriteY,
             bool inTint, int inR, int inG, int inB, int inA)
         {
-            clsSprite localSprite = new clsSprite();
-            localSprite = inSprite;
-            localSprite.position = new Vector2(inSpriteX, inSpriteY);
-            localSprite.Draw(inSB, inTint, inR, inG, inB, inA);
-            localSprite = null;
+            inSprite.position = new Vector2(inSpriteX, inSpriteY);
+            inSprite.Draw(inSB, inTint, inR, inG, inB, inA);
         }
 
 

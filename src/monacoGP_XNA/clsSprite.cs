@@ -36,7 +36,7 @@ namespace monacoGP_XNA
         {
             if (inTint == true)
             {
-                Color col1 = new Color(Convert.ToByte(100), Convert.ToByte(100), Convert.ToByte(100), Convert.ToByte(2));
+                Color col1 = new Color(100, 100, 100, 2);
                 theSpriteBatch.Draw(mSpriteTexture, position, col1);
                 
             }
@@ -46,7 +46,7 @@ namespace monacoGP_XNA
         {
             if (inTint == true)
             {
-                Color col1 = new Color(Convert.ToByte(100), Convert.ToByte(100), Convert.ToByte(100), Convert.ToByte(inTintAmount));
+                Color col1 = new Color(100, 100, 100, inTintAmount);
                 theSpriteBatch.Draw(mSpriteTexture, position, col1);
             }
         }
@@ -55,8 +55,7 @@ namespace monacoGP_XNA
         {
             if (inTint == true)
             {
-                Color col1 = new Color(Convert.ToByte(inR),
-                    Convert.ToByte(inG), Convert.ToByte(inB), Convert.ToByte(inA));
+                Color col1 = new Color(inR, inG, inB, inA);
 
                 theSpriteBatch.Draw(mSpriteTexture, position, col1);
             }

@@ -135,26 +135,17 @@ namespace monacoGP_XNA
 
         public bool saveHighScore(highScoreData inData)
         {
-            
-            bool blnRetVal = true;
-            blnRetVal = saveHighScoreINTERNAL(inData);
-            
-                  
-            return blnRetVal;
+            return saveHighScoreINTERNAL(inData);
         } 
         
         public highScoreData loadHighScore()
         {
-            
-            highScoreData stcRetValue = loadHighScoreINTERNAL();
-           
-            return stcRetValue;
+            return loadHighScoreINTERNAL();
         }
 
         private highScoreData loadHighScoreINTERNAL()
         {
-            highScoreData stcRetValue;
-            stcRetValue = new highScoreData();
+            highScoreData stcRetValue = new highScoreData();
 
             string fullPathName = "";
 

@@ -565,11 +565,9 @@ namespace monacoGP_XNA
 
 
 
-      Texture2D t=new Texture2D(inGD,1,1,false,SurfaceFormat.Color);//Color can be any colour you want. t now does represent a Texture2D
+      mPropTexPLYBrake=new Texture2D(inGD,1,1,false,SurfaceFormat.Color);//Color can be any colour you want.
 
-      t.SetData<Color>(new[] { Color.Yellow });
-
-      mPropTexPLYBrake=t;
+      mPropTexPLYBrake.SetData<Color>(new[] { Color.Yellow });
 
     }
 
@@ -607,8 +605,7 @@ namespace monacoGP_XNA
 
 
 
-          int divCalc=Math.Abs(useRPM);
-          int intStepDelayRateForANIM=(20-divCalc)*20;
+          int intStepDelayRateForANIM=(20-useRPM)*20;
 
 
           mintStepANIMState++;
@@ -770,7 +767,7 @@ namespace monacoGP_XNA
   // Car Play Stuff Here - End
   Rectangle r = new Rectangle(mintPropX + inCam.getXOffSet() + 11, mintPropYRelCAM + 32, 8, 3);
 
-  Color outCol = new Color ((byte)mintPropCarBrake_RGB_R, (byte)mintPropCarBrake_RGB_R, (byte)0);
+  Color outCol = new Color (mintPropCarBrake_RGB_R, mintPropCarBrake_RGB_R, 0);
   inSB.Draw(this.mPropTexPLYBrake,r,outCol);
 
 
@@ -954,8 +951,7 @@ namespace monacoGP_XNA
 
 
 				GamePadState gR=GamePad.GetState(inLU.getPlayerIndex());
-				GamePadTriggers tR=gR.Triggers;
-				int intRightTriggerScaled=(int)((tR.Right + 1) * 100 / 5.0f);
+				int intRightTriggerScaled=(int)((gR.Triggers.Right + 1) * 100 / 5.0f);
 
 
 				this.setRTrigger(intRightTriggerScaled-20);
@@ -1313,14 +1309,7 @@ if (!Keyboard.GetState(PlayerIndex.One).IsKeyDown(Keys.Left) && !Keyboard.GetSta
     }//End of if rate limiter
 
 
-    if (this.mblnIntentBrake==true)
-    {
-		    this.setBrakeLight(this.mblnIntentBrake);
-	  }
-	  else
-	  {
-		    this.setBrakeLight(this.mblnIntentBrake);
-    }
+    this.setBrakeLight(this.mblnIntentBrake);
 
    	if (Math.Abs(mintPropYVel)>this.mintPropMaxSpeed)
     {
@@ -1362,7 +1351,6 @@ private int fnGetAI_X_LeftOrRightValidV2(int inPlayerX, int inPlayerY, int inCam
 
   int intPos=Math.Abs(inCameraY);
 
-  int intWorkTileX=0;
   int intWorkTileY=0;
   int intWorkTileHeight=0;
 
@@ -1397,14 +1385,10 @@ private int fnGetAI_X_LeftOrRightValidV2(int inPlayerX, int inPlayerY, int inCam
 
     if (intMin>=-80 && intMin<=lu.gcnstIntWindowHeight)
     {
-            intWorkTileX=inTiles[i].getPropX();
-
             //CheckTileHere
             intWorkTileY=inTiles[i].getPropY();
             intWorkTileY-=Math.Abs(intPos);
             intWorkTileHeight=intWorkTileY+80;
-
-            int intWTTemp=inTiles[i].getType();
 
             if (intNM_PlayerY>=intWorkTileY && intNM_PlayerBot<=intWorkTileHeight)
             {
@@ -1481,9 +1465,7 @@ private int fnGetAI_X_LeftOrRightValidV2(int inPlayerX, int inPlayerY, int inCam
       if (inGameState==clsConfig.cnstIntStateLevelRUNNING) //gamestate level is running AI is adjusting
       {
 
-        int intRndFloat=inPLY_XCoord;
-
-        if (intRndFloat<=120)
+        if (inPLY_XCoord<=120)
         {
           intFloat=0;
         }
@@ -1530,7 +1512,6 @@ private int fnGetAI_X_LeftOrRightValid(int inPlayerX, int inPlayerY, int inCamer
 
   int intPos=Math.Abs(inCameraY);
 
-  int intWorkTileX=0;
   int intWorkTileY=0;
   int intWorkTileHeight=0;
 
@@ -1564,14 +1545,10 @@ private int fnGetAI_X_LeftOrRightValid(int inPlayerX, int inPlayerY, int inCamer
 
     if (intMin>=-80 && intMin<=lu.gcnstIntWindowHeight)
     {
-            intWorkTileX=inTiles[i].getPropX();
-
             //CheckTileHere
             intWorkTileY=inTiles[i].getPropY();
             intWorkTileY-=Math.Abs(intPos);
             intWorkTileHeight=intWorkTileY+80;
-
-            int intWTTemp=inTiles[i].getType();
 
             if (intNM_PlayerY>=intWorkTileY && intNM_PlayerBot<=intWorkTileHeight)
             {
@@ -1661,8 +1638,7 @@ private int fnGetAI_X_LeftOrRightValid(int inPlayerX, int inPlayerY, int inCamer
 
         if (inGameState==clsConfig.cnstIntStateLevelRUNNING) //gamestate level is running AI is adjusting
         {
-          int intRndFloat=inPLY_XCoord;
-          if (intRndFloat<=120)
+          if (inPLY_XCoord<=120)
           {
             intFloat=0;
           }
@@ -1705,9 +1681,7 @@ private int fnGetAI_X_LeftOrRightValid(int inPlayerX, int inPlayerY, int inCamer
         if (inGameState==clsConfig.cnstIntStateLevelRUNNING) //gamestate level is running AI is adjusting
         {
 
-          int intRndFloat=inPLY_XCoord;
-
-          if (intRndFloat<=120)
+          if (inPLY_XCoord<=120)
           {
             intFloat=0;
           }

@@ -333,11 +333,11 @@ namespace monacoGP_XNA
                     //...generate file name
                     if (i < 10)
                     {
-                        strSpriteFile = Convert.ToString(i.ToString("0#"));
+                        strSpriteFile = i.ToString("0#");
                     }
                     else
                     {
-                        strSpriteFile = Convert.ToString(i.ToString("##"));
+                        strSpriteFile = i.ToString("##");
                     }
 
                     //...reset ELEMENT to new object
@@ -572,7 +572,6 @@ namespace monacoGP_XNA
             if (blnRetval == true)
             {
                 string strToCount = " ";
-                alphaUtils tmp = new alphaUtils();
 
                 intRetval = alphaUtils.countChar(strToCount, inLevelData) + 1;
             }
@@ -836,14 +835,14 @@ namespace monacoGP_XNA
             //...override shadowing for second row of LED information
             inSB.DrawString(this.gsfLed,
                             "  <|>BEST     TIME    SCORE<|>  PASS",
-                            new Vector2(Convert.ToSingle(this.gClsCamera.getXOffSet() - 37), 41), 
+                            new Vector2(this.gClsCamera.getXOffSet() - 37, 41), 
                             Color.YellowGreen);
 
             //...ARIAL BOLD DISPLAY - shadow
             //...override shadowing for second row of LED information
             inSB.DrawString(this.gsfLed,
             "  <|>BEST     TIME    SCORE<|>  PASS",
-            new Vector2(Convert.ToSingle(this.gClsCamera.getXOffSet() - 37), 41), //(page height - string width) / 2
+            new Vector2(this.gClsCamera.getXOffSet() - 37, 41), //(page height - string width) / 2
             Color.YellowGreen); //...light grey for shadowing effect
 
         }
@@ -900,12 +899,12 @@ namespace monacoGP_XNA
             //...BEST
             inSB.DrawString(this.gsfLed,
                             this.gclsGameState.getHighScore().ToString(),
-                            new Vector2(Convert.ToSingle(this.gClsCamera.getXOffSet() + 20), 60),
+                            new Vector2(this.gClsCamera.getXOffSet() + 20, 60),
                             Color.Yellow);
             //...shadow
             inSB.DrawString(this.gsfLed,
                             this.gclsGameState.getHighScore().ToString(),
-                            new Vector2(Convert.ToSingle(this.gClsCamera.getXOffSet() + 20 ), 60),
+                            new Vector2(this.gClsCamera.getXOffSet() + 20, 60),
                             Color.Yellow);
 
             //...if TIME is < 10 then we want a more dramatic way to let the player know.
@@ -917,11 +916,11 @@ namespace monacoGP_XNA
                 {
                     inSB.DrawString(this.gsfLed,
                                     this.gclsGameState.getGameTime().ToString(),
-                                    new Vector2(Convert.ToSingle(this.gClsCamera.getXOffSet() + 141), 60),
+                                    new Vector2(this.gClsCamera.getXOffSet() + 141, 60),
                                     Color.White); //...dark
                     inSB.DrawString(this.gsfLed,
                                     this.gclsGameState.getGameTime().ToString(),
-                                    new Vector2(Convert.ToSingle(this.gClsCamera.getXOffSet() + 141), 60),
+                                    new Vector2(this.gClsCamera.getXOffSet() + 141, 60),
                                     Color.White); //...shadow
                 }
                     
@@ -935,35 +934,35 @@ namespace monacoGP_XNA
                 //...normal output
                 inSB.DrawString(this.gsfLed, //GameClock - TIME
                                 this.gclsGameState.getGameTime().ToString(),
-                                new Vector2(Convert.ToSingle(this.gClsCamera.getXOffSet() + 141), 60), //(page height - string width) / 2
+                                new Vector2(this.gClsCamera.getXOffSet() + 141, 60), //(page height - string width) / 2
                                 Color.Yellow); //...dark
                 //...shadow
                 inSB.DrawString(this.gsfLed,
                                 this.gclsGameState.getGameTime().ToString(),
-                                new Vector2(Convert.ToSingle(this.gClsCamera.getXOffSet() + 141), 61), //(page height - string width) / 2
+                                new Vector2(this.gClsCamera.getXOffSet() + 141, 61), //(page height - string width) / 2
                                 Color.Yellow); //...light grey for shadowing effect
             }
 
             //...SCORE
             inSB.DrawString(this.gsfLed,
                             this.gclsGameState.getScore().ToString(),
-                            new Vector2(Convert.ToSingle(this.gClsCamera.getXOffSet() + 229), 60),
+                            new Vector2(this.gClsCamera.getXOffSet() + 229, 60),
                             Color.Yellow);
             //...shadow
             inSB.DrawString(this.gsfLed,
                             this.gclsGameState.getScore().ToString(),
-                            new Vector2(Convert.ToSingle(this.gClsCamera.getXOffSet() + 229), 60),
+                            new Vector2(this.gClsCamera.getXOffSet() + 229, 60),
                             Color.Yellow);
 
             //...PASSES
             inSB.DrawString(this.gsfLed,
                             this.gclsGameState.getPLY_PassCount().ToString(),
-                            new Vector2(Convert.ToSingle(this.gClsCamera.getXOffSet() + 350), 60),
+                            new Vector2(this.gClsCamera.getXOffSet() + 350, 60),
                             Color.Yellow);
             //...shadow
             inSB.DrawString(this.gsfLed,
                             this.gclsGameState.getPLY_PassCount().ToString(),
-                            new Vector2(Convert.ToSingle(this.gClsCamera.getXOffSet() + 350), 60),
+                            new Vector2(this.gClsCamera.getXOffSet() + 350, 60),
                             Color.Yellow);
         }
 
