@@ -149,13 +149,13 @@ namespace monacoGP_XNA
 
             string fullPathName = "";
 
-            bool blnRetVall = true;
+            bool blnRetVal = true;
             if (isConnected() == false)
             {
-                blnRetVall = false;
+                blnRetVal = false;
             }
 
-            if (blnRetVall)
+            if (blnRetVal)
             {
                 try
                 {
@@ -190,7 +190,7 @@ namespace monacoGP_XNA
 
 
                     saveHighScoreINTERNAL(stcRetValue);
-                    blnRetVall = false;
+                    blnRetVal = false;
 
                 }
             }
@@ -200,7 +200,7 @@ namespace monacoGP_XNA
 
         private bool saveHighScoreINTERNAL(highScoreData inData)
         {
-            bool blnBooBoo = true;
+            bool blnRetVal = true;
 
             inData.mblnUsed = true;
             inData.mblnExists = true;
@@ -211,14 +211,14 @@ namespace monacoGP_XNA
 
             if (isConnected() == false)
             {
-                blnBooBoo = false;
+                blnRetVal = false;
             }
             else
             {
-                blnBooBoo = true;
+                blnRetVal = true;
             }
 
-            if (blnBooBoo == true)
+            if (blnRetVal == true)
             {
                 try
                 {
@@ -241,12 +241,12 @@ namespace monacoGP_XNA
                 {
                     fsStream?.Close();
                     container?.Dispose();
-                    blnBooBoo = false;
+                    blnRetVal = false;
 
                 }
                 
             }
-            return blnBooBoo;
+            return blnRetVal;
         }
     }
 }

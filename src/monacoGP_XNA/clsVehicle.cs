@@ -56,26 +56,26 @@ namespace monacoGP_XNA
     private int mintPropAINewSkin;
     private int mintPropAINewXLeftOrRight;
     private int mintPropAINewRndNPC_YVel;
-    private bool mintPropAIChanged;
+    private bool mblnPropAIChanged;
     private bool mblnPropAITrigENG;
 
-    private bool mblnPropAIIsSlaveV2;
+    private bool mblnPropAIIsSlave;
     private bool mblnPropAIIsPASS_COUNTED;
 
     private bool mblnPropAIIsHeadlightOn;
     private int mintPropCurrentTile;
 
-    private int mintHandleInput_BUFF_1;
-    private int mintHandleInput_BUFF_1x;
-    private int mintHandleInput_BUFF_2;
-    private int mintHandleInput_BUFF_3;
+    private int mintHandleInput_RateCnt;
+    private int mintHandleInput_SteerCnt;
+    private int mintHandleInput_IceDriftCnt;
+    private int mintHandleInput_CoastCnt;
     private bool mblnHandleIntentACC;
     private bool mblnHandleDiagHeld;
     private bool mblnIntentBrake;
 
     private int mintIsCollidingArrEndAt;
-    private int mintAIGetLeftRightValidV1_ArrEndAt;
-    private int mintAIGetLeftRightValidV2_ArrEndAt;
+    private int mintAIGetLeftOrRightValid_ArrEndAt;
+    private int mintAIGetRoadEdges_ArrEndAt;
 
     private clsSprite mPropSpriteF1;
     private clsSprite mPropSpriteF2;
@@ -152,7 +152,7 @@ namespace monacoGP_XNA
 			mintPropYVel = 0;
 			mstrPropFile = "";
       mblnPropF1 = false;
-      mblnPropAIIsSlaveV2=false;
+      mblnPropAIIsSlave=false;
       mstrPropFileF2="";
 
       mintPropIMGCycle = 8;
@@ -259,13 +259,13 @@ namespace monacoGP_XNA
 
     public bool getAIIsSlave()
     {
-        return mblnPropAIIsSlaveV2;
+        return mblnPropAIIsSlave;
     }
 
 
     public void setAIIsSlave(bool inIsSlave)
     {
-        mblnPropAIIsSlaveV2=inIsSlave;
+        mblnPropAIIsSlave=inIsSlave;
     }
 
 
@@ -884,8 +884,8 @@ namespace monacoGP_XNA
 
 		public void handleInput(int inGameState, levelUtils inLU)
 		{
-      mintHandleInput_BUFF_1++;
-      mintHandleInput_BUFF_1x++;
+      mintHandleInput_RateCnt++;
+      mintHandleInput_SteerCnt++;
 
       mblnHandleIntentACC=false;
       mblnHandleDiagHeld=false;
@@ -903,15 +903,15 @@ namespace monacoGP_XNA
         intHandleInputRateLimiter=3;
       }
 
-      if (mintHandleInput_BUFF_1>intHandleInputRateLimiter)
+      if (mintHandleInput_RateCnt>intHandleInputRateLimiter)
       {
-        mintHandleInput_BUFF_1=intHandleInputRateLimiter;
+        mintHandleInput_RateCnt=intHandleInputRateLimiter;
       }
 
-      if (mintHandleInput_BUFF_1==intHandleInputRateLimiter)
+      if (mintHandleInput_RateCnt==intHandleInputRateLimiter)
       {
 
-        mintHandleInput_BUFF_1=0;
+        mintHandleInput_RateCnt=0;
 
         if (mintPropState==clsConfig.cnstIntStateCrashed)
         {
@@ -964,7 +964,7 @@ namespace monacoGP_XNA
 				this.setLTrigger(intLeftTriggerScaled-20);
 
 
-				if (mintHandleInput_BUFF_1x>=(intHandleInputRateLimiter+1))
+				if (mintHandleInput_SteerCnt>=(intHandleInputRateLimiter+1))
 				{
 
                   if (this.getXThumb_L()==3)
@@ -974,21 +974,21 @@ namespace monacoGP_XNA
                   else if (this.getXThumb_L()==2)
                   {
                     //Slight left
-                    mintHandleInput_BUFF_1x=0;
+                    mintHandleInput_SteerCnt=0;
                       this.mintPropXVel=-1;
                   }
 
                   else if (this.getXThumb_L()==1)
                   {
                     //Semi left
-                    mintHandleInput_BUFF_1x=0;
+                    mintHandleInput_SteerCnt=0;
                        this.mintPropXVel=-1;
                   }
 
                   else if (this.getXThumb_L()==0)
                   {
                     //Hard left
-                      mintHandleInput_BUFF_1x=0;
+                      mintHandleInput_SteerCnt=0;
                        this.mintPropXVel=-2;
                   }
 
@@ -996,7 +996,7 @@ namespace monacoGP_XNA
                   {
 
                     //Slight right
-                       mintHandleInput_BUFF_1x=0;
+                       mintHandleInput_SteerCnt=0;
                        this.mintPropXVel=1;
                   }
 
@@ -1004,14 +1004,14 @@ namespace monacoGP_XNA
                   {
 
                     //Semi right
-                       mintHandleInput_BUFF_1x=0;
+                       mintHandleInput_SteerCnt=0;
                        this.mintPropXVel=1;
                   }
 
                   else if (this.getXThumb_L()==6)
                   {
                     //Hard right
-                       mintHandleInput_BUFF_1x=0;
+                       mintHandleInput_SteerCnt=0;
                        this.mintPropXVel=2;
                    }
 
@@ -1037,9 +1037,9 @@ namespace monacoGP_XNA
           mblnHandleDiagHeld=true;
           mblnIntentBrake=false;
 
-          if (this.mintHandleInput_BUFF_1x>=(intHandleInputRateLimiter+1))
+          if (this.mintHandleInput_SteerCnt>=(intHandleInputRateLimiter+1))
           {
-            mintHandleInput_BUFF_1x=0;
+            mintHandleInput_SteerCnt=0;
             mintPropXVel-=mintPropAcceleration;
           }
         }
@@ -1053,9 +1053,9 @@ namespace monacoGP_XNA
           mblnHandleDiagHeld=true;
           mblnIntentBrake=false;
 
-          if (this.mintHandleInput_BUFF_1x>=(intHandleInputRateLimiter+1))
+          if (this.mintHandleInput_SteerCnt>=(intHandleInputRateLimiter+1))
           {
-            mintHandleInput_BUFF_1x=0;
+            mintHandleInput_SteerCnt=0;
             mintPropXVel+=mintPropAcceleration;
           }
         }
@@ -1067,9 +1067,9 @@ namespace monacoGP_XNA
         {
         mintPropYVel+=mintPropAcceleration;
 
-        if (this.mintHandleInput_BUFF_1x>=(intHandleInputRateLimiter+1))
+        if (this.mintHandleInput_SteerCnt>=(intHandleInputRateLimiter+1))
         {
-          mintHandleInput_BUFF_1x=0;
+          mintHandleInput_SteerCnt=0;
           mintPropXVel-=mintPropAcceleration;
 
         }
@@ -1084,9 +1084,9 @@ namespace monacoGP_XNA
         {
         mintPropYVel+=mintPropAcceleration;
 
-        if (this.mintHandleInput_BUFF_1x>=(intHandleInputRateLimiter+1))
+        if (this.mintHandleInput_SteerCnt>=(intHandleInputRateLimiter+1))
         {
-          mintHandleInput_BUFF_1x=0;
+          mintHandleInput_SteerCnt=0;
           mintPropXVel+=mintPropAcceleration;
 
         }
@@ -1134,9 +1134,9 @@ namespace monacoGP_XNA
         }
         else
         {
-          if (this.mintHandleInput_BUFF_1x>=(intHandleInputRateLimiter+1))
+          if (this.mintHandleInput_SteerCnt>=(intHandleInputRateLimiter+1))
 					{
-						mintHandleInput_BUFF_1x=0;
+						mintHandleInput_SteerCnt=0;
 						mintPropXVel-=mintPropAcceleration;
 
 					}
@@ -1151,9 +1151,9 @@ namespace monacoGP_XNA
 				}
 				else
 				{
-					if (this.mintHandleInput_BUFF_1x>=(intHandleInputRateLimiter+1))
+					if (this.mintHandleInput_SteerCnt>=(intHandleInputRateLimiter+1))
 					{
-						mintHandleInput_BUFF_1x=0;
+						mintHandleInput_SteerCnt=0;
 						mintPropXVel+=mintPropAcceleration;
 
 					}
@@ -1231,9 +1231,9 @@ if (this.getRTrigger()>0)
 if ((Keyboard.GetState(PlayerIndex.One).IsKeyDown(Keys.Up)==false && Keyboard.GetState(PlayerIndex.One).IsKeyDown(Keys.Down)==false && this.getRTrigger()==0  && GamePad.GetState(inLU.getPlayerIndex()).DPad.Up!=ButtonState.Pressed && GamePad.GetState(inLU.getPlayerIndex()).DPad.Down!=ButtonState.Pressed && GamePad.GetState(inLU.getPlayerIndex()).Buttons.A!=ButtonState.Pressed) || (inGameState==clsConfig.cnstIntStateLevelWINNER || this.getState()==clsConfig.cnstIntStateSkid || this.getState()==clsConfig.cnstIntStateCrashed || boolMinRTriggerSetAndInPlay==true))
 {
 
-mintHandleInput_BUFF_3++;
+mintHandleInput_CoastCnt++;
 
-if (mintHandleInput_BUFF_3==7)
+if (mintHandleInput_CoastCnt==7)
 {
 	if (mintPropState==clsConfig.cnstIntStateNormal || mintPropState==clsConfig.cnstIntStateIce)
 	{
@@ -1247,7 +1247,7 @@ if (mintHandleInput_BUFF_3==7)
 	{
 		this.mintPropYVel+=3;
 	}
-	mintHandleInput_BUFF_3=0;
+	mintHandleInput_CoastCnt=0;
 }
 
 
@@ -1260,9 +1260,9 @@ if (this.mintPropState==clsConfig.cnstIntStateIce)
 {
   if (!Keyboard.GetState(PlayerIndex.One).IsKeyDown(Keys.Left) && !Keyboard.GetState(PlayerIndex.One).IsKeyDown(Keys.Right) && GamePad.GetState(inLU.getPlayerIndex()).DPad.Left!=ButtonState.Pressed && GamePad.GetState(inLU.getPlayerIndex()).DPad.Right!=ButtonState.Pressed || inGameState==clsConfig.cnstIntStateLevelWINNER)
   {
-  mintHandleInput_BUFF_2++;
+  mintHandleInput_IceDriftCnt++;
 
-    if (this.mintHandleInput_BUFF_2>=8 )
+    if (this.mintHandleInput_IceDriftCnt>=8 )
     {
       if (this.mintPropXVel!=0)
       {
@@ -1276,7 +1276,7 @@ if (this.mintPropState==clsConfig.cnstIntStateIce)
         }
       }
 
-      mintHandleInput_BUFF_2=0;
+      mintHandleInput_IceDriftCnt=0;
     }
   }
 }
@@ -1341,13 +1341,13 @@ if (!Keyboard.GetState(PlayerIndex.One).IsKeyDown(Keys.Left) && !Keyboard.GetSta
 }
 
 
-private int fnGetAI_X_LeftOrRightValidV2(int inPlayerX, int inPlayerY, int inCameraY, clsTile[] inTiles, ref bool outIsCarriage, ref int outFirstRoadX, ref int outLastRoadX, int inGameState, int inPLY_XCoord)
+private int fnGetAI_X_RoadEdges(int inPlayerX, int inPlayerY, int inCameraY, clsTile[] inTiles, ref bool outIsCarriage, ref int outFirstRoadX, ref int outLastRoadX, int inGameState, int inPLY_XCoord)
 {
   int opVal=0;
   bool blnJustOneLoop=true;
 
-  int intNM_PlayerY=inPlayerY;
-  int intNM_PlayerBot=intNM_PlayerY+40;
+  int intPlayerTop=inPlayerY;
+  int intPlayerBot=intPlayerTop+40;
 
   int intPos=Math.Abs(inCameraY);
 
@@ -1367,30 +1367,30 @@ private int fnGetAI_X_LeftOrRightValidV2(int inPlayerX, int inPlayerY, int inCam
   if (blnJustOneLoop==true)
   {
 
-  int intMin=0;
-  int intMin1=(inCameraY/5)-6;
+  int intTileYRelCam=0;
+  int intArrStartAt=(inCameraY/5)-6;
 
-  if (intMin1<0) {intMin1=0;}
+  if (intArrStartAt<0) {intArrStartAt=0;}
 
-  this.mintAIGetLeftRightValidV2_ArrEndAt=(intMin1+158);
-  if (this.mintAIGetLeftRightValidV2_ArrEndAt>inTiles.GetUpperBound(0))
+  this.mintAIGetRoadEdges_ArrEndAt=(intArrStartAt+158);
+  if (this.mintAIGetRoadEdges_ArrEndAt>inTiles.GetUpperBound(0))
   {
-  	this.mintAIGetLeftRightValidV2_ArrEndAt-=9;
+  	this.mintAIGetRoadEdges_ArrEndAt-=9;
   }
 
-  for (int i=intMin1; i<=this.mintAIGetLeftRightValidV2_ArrEndAt; i++)
+  for (int i=intArrStartAt; i<=this.mintAIGetRoadEdges_ArrEndAt; i++)
   {
 
-      intMin=inTiles[i].getPropY()-inCameraY;
+      intTileYRelCam=inTiles[i].getPropY()-inCameraY;
 
-    if (intMin>=-80 && intMin<=lu.gcnstIntWindowHeight)
+    if (intTileYRelCam>=-80 && intTileYRelCam<=lu.gcnstIntWindowHeight)
     {
             //CheckTileHere
             intWorkTileY=inTiles[i].getPropY();
             intWorkTileY-=Math.Abs(intPos);
             intWorkTileHeight=intWorkTileY+80;
 
-            if (intNM_PlayerY>=intWorkTileY && intNM_PlayerBot<=intWorkTileHeight)
+            if (intPlayerTop>=intWorkTileY && intPlayerBot<=intWorkTileHeight)
             {
                 //Within Range For Consideration
 
@@ -1417,15 +1417,15 @@ private int fnGetAI_X_LeftOrRightValidV2(int inPlayerX, int inPlayerY, int inCam
 
                 if (this.fnTileIsDrivableOn(inTiles[i].getType())==false)
                 {
-                  int result1=i-1;
-                  if (result1<0 || result1>inTiles.GetUpperBound(0)) {result1=0;}
+                  int intPrevArrPtr=i-1;
+                  if (intPrevArrPtr<0 || intPrevArrPtr>inTiles.GetUpperBound(0)) {intPrevArrPtr=0;}
 
-                  if (this.fnTileIsDrivableOn(inTiles[result1].getType())==true)
+                  if (this.fnTileIsDrivableOn(inTiles[intPrevArrPtr].getType())==true)
                   {
                     if (intLastTile_X_NEXT_TILE==-1)
                     {
                       boolFound=true;
-                      intLastTile_X_NEXT_TILE=inTiles[result1].getPropX() + 10;
+                      intLastTile_X_NEXT_TILE=inTiles[intPrevArrPtr].getPropX() + 10;
                     }
                   }
                 }
@@ -1459,7 +1459,7 @@ private int fnGetAI_X_LeftOrRightValidV2(int inPlayerX, int inPlayerY, int inCam
     if (blnCarriage==true)
     {
 
-      int intFloat=0;
+      int intSide=0;
 
 
       if (inGameState==clsConfig.cnstIntStateLevelRUNNING) //gamestate level is running AI is adjusting
@@ -1467,22 +1467,22 @@ private int fnGetAI_X_LeftOrRightValidV2(int inPlayerX, int inPlayerY, int inCam
 
         if (inPLY_XCoord<=120)
         {
-          intFloat=0;
+          intSide=0;
         }
         else
         {
-          intFloat=1;
+          intSide=1;
         }
 
       }
       else
       {
-              intFloat=rand.Next(2);// Random 0=Left,1=Right
+              intSide=rand.Next(2);// Random 0=Left,1=Right
       }
 
 
 
-      if (intFloat==0)
+      if (intSide==0)
       {
         outFirstRoadX=intThis_X_SINGLE_TILE;
         outLastRoadX=intLastTile_X_NEXT_TILE;
@@ -1507,8 +1507,8 @@ private int fnGetAI_X_LeftOrRightValid(int inPlayerX, int inPlayerY, int inCamer
   int opVal=0;
   bool blnJustOneLoop=true;
 
-  int intNM_PlayerY=inPlayerY;
-  int intNM_PlayerBot=intNM_PlayerY+40;
+  int intPlayerTop=inPlayerY;
+  int intPlayerBot=intPlayerTop+40;
 
   int intPos=Math.Abs(inCameraY);
 
@@ -1527,30 +1527,30 @@ private int fnGetAI_X_LeftOrRightValid(int inPlayerX, int inPlayerY, int inCamer
   if (blnJustOneLoop==true)
   {
 
-  int intMin=0;
-  int intMin1=(inCameraY/5)-12;
+  int intTileYRelCam=0;
+  int intArrStartAt=(inCameraY/5)-12;
 
-  if (intMin1<0) {intMin1=0;}
+  if (intArrStartAt<0) {intArrStartAt=0;}
 
-  this.mintAIGetLeftRightValidV1_ArrEndAt=(intMin1+164);
-  if (this.mintAIGetLeftRightValidV1_ArrEndAt>inTiles.GetUpperBound(0))
+  this.mintAIGetLeftOrRightValid_ArrEndAt=(intArrStartAt+164);
+  if (this.mintAIGetLeftOrRightValid_ArrEndAt>inTiles.GetUpperBound(0))
   {
-  this.mintAIGetLeftRightValidV1_ArrEndAt-=9;
+  this.mintAIGetLeftOrRightValid_ArrEndAt-=9;
   }
 
-  for (int i=intMin1; i<=this.mintAIGetLeftRightValidV1_ArrEndAt; i++)
+  for (int i=intArrStartAt; i<=this.mintAIGetLeftOrRightValid_ArrEndAt; i++)
   {
 
-      intMin=inTiles[i].getPropY()-inCameraY;
+      intTileYRelCam=inTiles[i].getPropY()-inCameraY;
 
-    if (intMin>=-80 && intMin<=lu.gcnstIntWindowHeight)
+    if (intTileYRelCam>=-80 && intTileYRelCam<=lu.gcnstIntWindowHeight)
     {
             //CheckTileHere
             intWorkTileY=inTiles[i].getPropY();
             intWorkTileY-=Math.Abs(intPos);
             intWorkTileHeight=intWorkTileY+80;
 
-            if (intNM_PlayerY>=intWorkTileY && intNM_PlayerBot<=intWorkTileHeight)
+            if (intPlayerTop>=intWorkTileY && intPlayerBot<=intWorkTileHeight)
             {
                 //Within Range For Consideration
 
@@ -1585,16 +1585,16 @@ private int fnGetAI_X_LeftOrRightValid(int inPlayerX, int inPlayerY, int inCamer
 
 							if (this.fnTileIsDrivableOn(inTiles[i].getType())==false)
               {
-                  int result1=i-1;
-                  if (result1<0) {result1=0;}
+                  int intPrevArrPtr=i-1;
+                  if (intPrevArrPtr<0) {intPrevArrPtr=0;}
 
-                  if (this.fnTileIsDrivableOn(inTiles[result1].getType())==true)
+                  if (this.fnTileIsDrivableOn(inTiles[intPrevArrPtr].getType())==true)
                   {
                     if (intLastTile_X_NEXT_TILE==-1)
                     {
                       boolFound=true;
                       blnCarriage=this.fnIsCarriageWay(inTiles, i+1);
-											intLastTile_X_NEXT_TILE=inTiles[result1].getPropX() + 10;
+											intLastTile_X_NEXT_TILE=inTiles[intPrevArrPtr].getPropX() + 10;
                     }
                   }
               }
@@ -1634,25 +1634,25 @@ private int fnGetAI_X_LeftOrRightValid(int inPlayerX, int inPlayerY, int inCamer
       else
       {
 
-        int intFloat=0;
+        int intSide=0;
 
         if (inGameState==clsConfig.cnstIntStateLevelRUNNING) //gamestate level is running AI is adjusting
         {
           if (inPLY_XCoord<=120)
           {
-            intFloat=0;
+            intSide=0;
           }
           else
           {
-            intFloat=1;
+            intSide=1;
           }
         }
         else
         {
-                intFloat=rand.Next(2);// Random 0=Left,1=Right
+                intSide=rand.Next(2);// Random 0=Left,1=Right
         }
 
-        if (intFloat==0)
+        if (intSide==0)
         {
           opVal=intThis_X_SINGLE_TILE;
         }
@@ -1676,18 +1676,18 @@ private int fnGetAI_X_LeftOrRightValid(int inPlayerX, int inPlayerY, int inCamer
       else
       {
 
-        int intFloat=0;
+        int intSide=0;
 
         if (inGameState==clsConfig.cnstIntStateLevelRUNNING) //gamestate level is running AI is adjusting
         {
 
           if (inPLY_XCoord<=120)
           {
-            intFloat=0;
+            intSide=0;
           }
           else
           {
-            intFloat=1;
+            intSide=1;
           }
 
 
@@ -1695,11 +1695,11 @@ private int fnGetAI_X_LeftOrRightValid(int inPlayerX, int inPlayerY, int inCamer
         }
         else
         {
-                intFloat=rand.Next(2);// Random 0=Left,1=Right
+                intSide=rand.Next(2);// Random 0=Left,1=Right
         }
 
 
-        if (intFloat==0)
+        if (intSide==0)
         {
           opVal=intLastTile_X_NEXT_TILE;
         }
@@ -1738,23 +1738,23 @@ private int fnGetAI_X_LeftOrRightValid(int inPlayerX, int inPlayerY, int inCamer
 
 
 
-      int intMin=0;
-      int intMin1=(inCameraY/5)-6;
+      int intTileYRelCam=0;
+      int intArrStartAt=(inCameraY/5)-6;
 
-      if (intMin1<0) {intMin1=0;}
+      if (intArrStartAt<0) {intArrStartAt=0;}
 
-      this.mintIsCollidingArrEndAt=(intMin1+158);
+      this.mintIsCollidingArrEndAt=(intArrStartAt+158);
       if (this.mintIsCollidingArrEndAt>inTiles.GetUpperBound(0))
       {
       this.mintIsCollidingArrEndAt-=9;
       }
 
-      for (int i=intMin1; i<=this.mintIsCollidingArrEndAt; i++)
+      for (int i=intArrStartAt; i<=this.mintIsCollidingArrEndAt; i++)
       {
 
-          intMin=inTiles[i].getPropY()-inCameraY;
+          intTileYRelCam=inTiles[i].getPropY()-inCameraY;
 
-        if (intMin>=-80 && intMin<=lu.gcnstIntWindowHeight + 60)
+        if (intTileYRelCam>=-80 && intTileYRelCam<=lu.gcnstIntWindowHeight + 60)
         {
                 workTilePosX=inTiles[i].getPropX();
 
@@ -2732,7 +2732,7 @@ if (boolColl==true)
         	}
 
 
-            if (mintPropAIChanged==true)
+            if (mblnPropAIChanged==true)
             {
                 mblnPropAIIsPASS_COUNTED=false;
 
@@ -2757,8 +2757,8 @@ if (boolColl==true)
                     this.mintPropAINewXLeftOrRight=rand.Next(2);// Random 0=Left,1=Right
                 }
 
-                mintPropAIChanged=false;
-                if (inLU.gClsConfig.getAIRandomSpeed() == 1 && this.mblnPropAIIsSlaveV2==false)
+                mblnPropAIChanged=false;
+                if (inLU.gClsConfig.getAIRandomSpeed() == 1 && this.mblnPropAIIsSlave==false)
                 {
                     mintPropAINewRndNPC_YVel=rand.Next(3);
 
@@ -2783,40 +2783,40 @@ if (boolColl==true)
 
                 bool dummyCheck=false;
 
-                int sotnx1=mintPropY;
+                int intOnScreenY=mintPropY;
 
-                if (sotnx1<0)
+                if (intOnScreenY<0)
                 {
-                    sotnx1=0;
+                    intOnScreenY=0;
                 }
 
-                if (sotnx1>lu.gcnstIntWindowHeight)
+                if (intOnScreenY>lu.gcnstIntWindowHeight)
                 {
-                    sotnx1=lu.gcnstIntWindowHeight;
+                    intOnScreenY=lu.gcnstIntWindowHeight;
                 }
 
                 if (this.mintPropAINewXLeftOrRight==0)
                 {
-                    this.mintPropX=fnGetAI_X_LeftOrRightValid(this.mintPropX, sotnx1, inCam.getYOffSet(), inTiles, true, false, ref dummyCheck, inGameState, inPlyX);
+                    this.mintPropX=fnGetAI_X_LeftOrRightValid(this.mintPropX, intOnScreenY, inCam.getYOffSet(), inTiles, true, false, ref dummyCheck, inGameState, inPlyX);
                     this.mintPropXVel=1;
                 }
                 else if (this.mintPropAINewXLeftOrRight==1)
                 {
-                    this.mintPropX=fnGetAI_X_LeftOrRightValid(this.mintPropX, sotnx1, inCam.getYOffSet(), inTiles, false, false, ref dummyCheck, inGameState, inPlyX);
+                    this.mintPropX=fnGetAI_X_LeftOrRightValid(this.mintPropX, intOnScreenY, inCam.getYOffSet(), inTiles, false, false, ref dummyCheck, inGameState, inPlyX);
                     this.mintPropXVel=-1;
                 }
 
 
 					if (this.getX()<150)
 					{
-						this.mintPropAIChanged=false;
+						this.mblnPropAIChanged=false;
 					}
 
             	mblnPropAIIsHeadlightOn=true;
             	this.fnSetNewColourByNumber(intColor);
             	//Random colourchange also
 
-                mintPropAIChanged=false;
+                mblnPropAIChanged=false;
 
                 fnNPC_BRAIN(inPlayerYVel, true);
 
@@ -2855,12 +2855,12 @@ if (boolColl==true)
             {
                 if (mintPropY<=-40)
                 {
-                    mintPropAIChanged=true;
+                    mblnPropAIChanged=true;
                     mintPropY=800-Math.Abs(mintPropY);
                 }
                 else if (mintPropY>=800)
                 {
-                    mintPropAIChanged=true;
+                    mblnPropAIChanged=true;
                     mintPropY=-(800-Math.Abs(mintPropY));
                 }
             }
@@ -2872,73 +2872,73 @@ if (boolColl==true)
 
 
 
-            	int intArgX=mintPropY - (Math.Abs(inLU.gClsConfig.getAILookAheadYpx()));
+            	int intLookAheadY=mintPropY - (Math.Abs(inLU.gClsConfig.getAILookAheadYpx()));
 
-                int intArgY=this.mintPropX;
+                int intLookAheadX=this.mintPropX;
 
 
                 int dummy=0;
 
-                int intColT=this.fnIsColliding(intArgY, intArgX, inCam.getYOffSet(), inTiles, clsConfig.cnstIntWET_NPC, ref dummy, true);
+                int intColT=this.fnIsColliding(intLookAheadX, intLookAheadY, inCam.getYOffSet(), inTiles, clsConfig.cnstIntWET_NPC, ref dummy, true);
                 //fnIsColliding also sets the AILookAheadX/Y properties of this NPC.
 
-                bool boolAIAscertDO_IsCarriageWayComitted=false;
-                int intAI_Att_to_Calc_Lft_Or_Rt_D1=0;
-                int intAI_Att_to_Calc_Lft_Or_Rt_D3=0;
+                bool blnIsCarriageWay=false;
+                int intRoadFirstX=0;
+                int intRoadLastX=0;
 
-                this.fnGetAI_X_LeftOrRightValidV2(intArgY, intArgX, inCam.getYOffSet(), inTiles, ref boolAIAscertDO_IsCarriageWayComitted, ref intAI_Att_to_Calc_Lft_Or_Rt_D1, ref intAI_Att_to_Calc_Lft_Or_Rt_D3, inGameState, inPlyX);
+                this.fnGetAI_X_RoadEdges(intLookAheadX, intLookAheadY, inCam.getYOffSet(), inTiles, ref blnIsCarriageWay, ref intRoadFirstX, ref intRoadLastX, inGameState, inPlyX);
 
-                this.setAIIsCarriageWay(boolAIAscertDO_IsCarriageWayComitted);
+                this.setAIIsCarriageWay(blnIsCarriageWay);
 
-                this.mintPropAIXLookAhead=intAI_Att_to_Calc_Lft_Or_Rt_D1;
-                this.mintPropAIYLookAhead=intAI_Att_to_Calc_Lft_Or_Rt_D3;
+                this.mintPropAIXLookAhead=intRoadFirstX;
+                this.mintPropAIYLookAhead=intRoadLastX;
 
-                if (boolAIAscertDO_IsCarriageWayComitted==true)
+                if (blnIsCarriageWay==true)
                 {
                   if (mintPropX>160)
                   {
-                    intAI_Att_to_Calc_Lft_Or_Rt_D1=198;
-                    intAI_Att_to_Calc_Lft_Or_Rt_D3=252;
-                    this.mintPropAIXLookAhead=intAI_Att_to_Calc_Lft_Or_Rt_D1;
-                    this.mintPropAIYLookAhead=intAI_Att_to_Calc_Lft_Or_Rt_D3;
+                    intRoadFirstX=198;
+                    intRoadLastX=252;
+                    this.mintPropAIXLookAhead=intRoadFirstX;
+                    this.mintPropAIYLookAhead=intRoadLastX;
                   }
                   else
                   {
-                    intAI_Att_to_Calc_Lft_Or_Rt_D1=38;
-                    intAI_Att_to_Calc_Lft_Or_Rt_D3=98;
-                    this.mintPropAIXLookAhead=intAI_Att_to_Calc_Lft_Or_Rt_D1;
-                    this.mintPropAIYLookAhead=intAI_Att_to_Calc_Lft_Or_Rt_D3;
+                    intRoadFirstX=38;
+                    intRoadLastX=98;
+                    this.mintPropAIXLookAhead=intRoadFirstX;
+                    this.mintPropAIYLookAhead=intRoadLastX;
 
                   }
                 }
 
-                int intABS_Cound_Lft_Or_Rt=Math.Abs(intAI_Att_to_Calc_Lft_Or_Rt_D3-intAI_Att_to_Calc_Lft_Or_Rt_D1);
+                int intRoadWidth=Math.Abs(intRoadLastX-intRoadFirstX);
 
 
 
-                if (mintPropX>intAI_Att_to_Calc_Lft_Or_Rt_D1 && mintPropX<intAI_Att_to_Calc_Lft_Or_Rt_D3 && inLU.getCHKPointCnt()<2)
+                if (mintPropX>intRoadFirstX && mintPropX<intRoadLastX && inLU.getCHKPointCnt()<2)
                 {
 
 
-                  if ((intABS_Cound_Lft_Or_Rt==50 || boolAIAscertDO_IsCarriageWayComitted==true) && mintPropY>=40)
+                  if ((intRoadWidth==50 || blnIsCarriageWay==true) && mintPropY>=40)
                   {
-                          intABS_Cound_Lft_Or_Rt=50;
-                          int intABS_Diff_Left=mintPropX-intAI_Att_to_Calc_Lft_Or_Rt_D1;
-                          int intABS_Diff_Right=intAI_Att_to_Calc_Lft_Or_Rt_D3-mintPropX;
-                          bool boolStopAdUntilSmth=true;
+                          intRoadWidth=50;
+                          int intABS_Diff_Left=mintPropX-intRoadFirstX;
+                          int intABS_Diff_Right=intRoadLastX-mintPropX;
+                          bool blnStopSteer=true;
 
-                          if (intABS_Diff_Left>6 && intABS_Diff_Right>6) {boolStopAdUntilSmth=false;}
+                          if (intABS_Diff_Left>6 && intABS_Diff_Right>6) {blnStopSteer=false;}
 
-                          if (boolStopAdUntilSmth==true)
+                          if (blnStopSteer==true)
                           {
                             this.mintPropXVel=0;
                           }
                   }
                   else if (this.mintPropXVel==0)
                   {
-                    int ab2=rand.Next(2);
+                    int intRndDir=rand.Next(2);
 
-                    if ((ab2==0))
+                    if ((intRndDir==0))
                     {
                       this.mintPropXVel=1;
                     }
@@ -2950,7 +2950,7 @@ if (boolColl==true)
 
 
                 }
-                else if (mintPropX<intAI_Att_to_Calc_Lft_Or_Rt_D1)
+                else if (mintPropX<intRoadFirstX)
                 {
                     if (inLU.gClsConfig.getAISmoothSteer()==0) //Lie Completely Sharp
                     {
@@ -2964,7 +2964,7 @@ if (boolColl==true)
                       }
                     }
                 }
-                else if (mintPropX>intAI_Att_to_Calc_Lft_Or_Rt_D3)
+                else if (mintPropX>intRoadLastX)
                 {
                       if (inLU.gClsConfig.getAISmoothSteer()==0) //Lie Completely Sharp
                       {
@@ -2980,9 +2980,9 @@ if (boolColl==true)
                 }
 
 
-                    int showit=Math.Abs(intColT);
+                    int intHeadlightTile=Math.Abs(intColT);
 
-                switch (showit)
+                switch (intHeadlightTile)
             		{
                 		case structTileTypes.cnstInt11Tunnel:
                     		mblnPropAIIsHeadlightOn=true;

@@ -166,47 +166,47 @@ namespace monacoGP_XNA
         public bool loadFiles(ContentManager cm, Game gm, GraphicsDevice inGD)
         {
             bool blnRetval = true;
-            string strRetval_01 = "";
-            string strRetval_02_01 = "";
-            string strRetval_02_02 = "";
+            string strLevel0 = "";
+            string strLevel1 = "";
+            string strLevel2 = "";
 
-            string strRetval_02_03 = "";
-            string strRetval_02_04 = "";
-            string strRetval_02_05 = "";
+            string strLevel3 = "";
+            string strLevel4 = "";
+            string strLevel5 = "";
 
             //...load xml files for road construction - both core and extended levels
-            strRetval_01 = cm.Load<string>("01.xml");
-            strRetval_02_01 = cm.Load<string>("extLevels\\\\01\\\\01.xml");
-            strRetval_02_02 = cm.Load<string>("extLevels\\\\02\\\\02.xml");
+            strLevel0 = cm.Load<string>("01.xml");
+            strLevel1 = cm.Load<string>("extLevels\\\\01\\\\01.xml");
+            strLevel2 = cm.Load<string>("extLevels\\\\02\\\\02.xml");
 
-            strRetval_02_03 = cm.Load<string>("extLevels\\\\03\\\\03.xml");
-            strRetval_02_04 = cm.Load<string>("extLevels\\\\04\\\\04.xml");
-            strRetval_02_05 = cm.Load<string>("extLevels\\\\05\\\\05.xml");
+            strLevel3 = cm.Load<string>("extLevels\\\\03\\\\03.xml");
+            strLevel4 = cm.Load<string>("extLevels\\\\04\\\\04.xml");
+            strLevel5 = cm.Load<string>("extLevels\\\\05\\\\05.xml");
 
             //...load game config file
             this.gClsConfig.loadConfig(cm);
 
-            if (strRetval_01.Length == 0)
+            if (strLevel0.Length == 0)
             {
                 blnRetval = false;
             }
-            else if (strRetval_02_01.Length == 0)
+            else if (strLevel1.Length == 0)
             {
                 blnRetval = false;
             }
-            else if (strRetval_02_02.Length == 0)
+            else if (strLevel2.Length == 0)
             {
                 blnRetval = false;
             }
-            else if (strRetval_02_03.Length == 0)
+            else if (strLevel3.Length == 0)
             {
                 blnRetval = false;
             }
-            else if (strRetval_02_04.Length == 0)
+            else if (strLevel4.Length == 0)
             {
                 blnRetval = false;
             }
-            else if (strRetval_02_05.Length == 0)
+            else if (strLevel5.Length == 0)
             {
                 blnRetval = false;
             }
@@ -214,102 +214,102 @@ namespace monacoGP_XNA
             if (blnRetval == true)
             {
                 //...filter out whitespace, etc
-                strRetval_01 = strRetval_01.Replace(" ", "");
-                strRetval_01 = strRetval_01.ToLower();
-                strRetval_01 = strRetval_01.Replace("\n", " ");
-                strRetval_01 = strRetval_01.Trim();
+                strLevel0 = strLevel0.Replace(" ", "");
+                strLevel0 = strLevel0.ToLower();
+                strLevel0 = strLevel0.Replace("\n", " ");
+                strLevel0 = strLevel0.Trim();
 
-                strRetval_02_01 = strRetval_02_01.Replace(" ", "");
-                strRetval_02_01 = strRetval_02_01.ToLower();
-                strRetval_02_01 = strRetval_02_01.Replace("\n", " ");
-                strRetval_02_01 = strRetval_02_01.Trim();
+                strLevel1 = strLevel1.Replace(" ", "");
+                strLevel1 = strLevel1.ToLower();
+                strLevel1 = strLevel1.Replace("\n", " ");
+                strLevel1 = strLevel1.Trim();
 
-                strRetval_02_02 = strRetval_02_02.Replace(" ", "");
-                strRetval_02_02 = strRetval_02_02.ToLower();
-                strRetval_02_02 = strRetval_02_02.Replace("\n", " ");
-                strRetval_02_02 = strRetval_02_02.Trim();
+                strLevel2 = strLevel2.Replace(" ", "");
+                strLevel2 = strLevel2.ToLower();
+                strLevel2 = strLevel2.Replace("\n", " ");
+                strLevel2 = strLevel2.Trim();
 
-                strRetval_02_03 = strRetval_02_03.Replace(" ", "");
-                strRetval_02_03 = strRetval_02_03.ToLower();
-                strRetval_02_03 = strRetval_02_03.Replace("\n", " ");
-                strRetval_02_03 = strRetval_02_03.Trim();
+                strLevel3 = strLevel3.Replace(" ", "");
+                strLevel3 = strLevel3.ToLower();
+                strLevel3 = strLevel3.Replace("\n", " ");
+                strLevel3 = strLevel3.Trim();
 
-                strRetval_02_04 = strRetval_02_04.Replace(" ", "");
-                strRetval_02_04 = strRetval_02_04.ToLower();
-                strRetval_02_04 = strRetval_02_04.Replace("\n", " ");
-                strRetval_02_04 = strRetval_02_04.Trim();
+                strLevel4 = strLevel4.Replace(" ", "");
+                strLevel4 = strLevel4.ToLower();
+                strLevel4 = strLevel4.Replace("\n", " ");
+                strLevel4 = strLevel4.Trim();
 
-                strRetval_02_05 = strRetval_02_05.Replace(" ", "");
-                strRetval_02_05 = strRetval_02_05.ToLower();
-                strRetval_02_05 = strRetval_02_05.Replace("\n", " ");
-                strRetval_02_05 = strRetval_02_05.Trim();
+                strLevel5 = strLevel5.Replace(" ", "");
+                strLevel5 = strLevel5.ToLower();
+                strLevel5 = strLevel5.Replace("\n", " ");
+                strLevel5 = strLevel5.Trim();
             }
 
             //...determine total size
-            int intTotalRows = -99;
-            int intTotalRows_2001 = -99;
-            int intTotalRows_2002 = -99;
+            int intTotalRows0 = -99;
+            int intTotalRows1 = -99;
+            int intTotalRows2 = -99;
 
-            int intTotalRows_3001 = -99;
-            int intTotalRows_3002 = -99;
-            int intTotalRows_3003 = -99;
+            int intTotalRows3 = -99;
+            int intTotalRows4 = -99;
+            int intTotalRows5 = -99;
 
-            intTotalRows = levelUtilsGetTotalRowsViaLvl(strRetval_01);
-            this.gArrTiles = new clsTile[intTotalRows * this.gintTilesPerRow];
-            this.gArrTiles0 = new clsTile[intTotalRows * this.gintTilesPerRow];
+            intTotalRows0 = levelUtilsGetTotalRowsViaLvl(strLevel0);
+            this.gArrTiles = new clsTile[intTotalRows0 * this.gintTilesPerRow];
+            this.gArrTiles0 = new clsTile[intTotalRows0 * this.gintTilesPerRow];
 
-            intTotalRows_2001 = levelUtilsGetTotalRowsViaLvl(strRetval_02_01);
-            this.gArrTiles1 = new clsTile[intTotalRows_2001 * this.gintTilesPerRow];
+            intTotalRows1 = levelUtilsGetTotalRowsViaLvl(strLevel1);
+            this.gArrTiles1 = new clsTile[intTotalRows1 * this.gintTilesPerRow];
 
-            intTotalRows_2002 = levelUtilsGetTotalRowsViaLvl(strRetval_02_02);
-            this.gArrTiles2 = new clsTile[intTotalRows_2002 * this.gintTilesPerRow];
+            intTotalRows2 = levelUtilsGetTotalRowsViaLvl(strLevel2);
+            this.gArrTiles2 = new clsTile[intTotalRows2 * this.gintTilesPerRow];
 
-            intTotalRows_3001 = levelUtilsGetTotalRowsViaLvl(strRetval_02_03);
-            this.gArrTiles3 = new clsTile[intTotalRows_3001 * this.gintTilesPerRow];
+            intTotalRows3 = levelUtilsGetTotalRowsViaLvl(strLevel3);
+            this.gArrTiles3 = new clsTile[intTotalRows3 * this.gintTilesPerRow];
 
-            intTotalRows_3002 = levelUtilsGetTotalRowsViaLvl(strRetval_02_04);
-            this.gArrTiles4 = new clsTile[intTotalRows_3002 * this.gintTilesPerRow];
+            intTotalRows4 = levelUtilsGetTotalRowsViaLvl(strLevel4);
+            this.gArrTiles4 = new clsTile[intTotalRows4 * this.gintTilesPerRow];
 
-            intTotalRows_3003 = levelUtilsGetTotalRowsViaLvl(strRetval_02_05);
-            this.gArrTiles5 = new clsTile[intTotalRows_3003 * this.gintTilesPerRow];
+            intTotalRows5 = levelUtilsGetTotalRowsViaLvl(strLevel5);
+            this.gArrTiles5 = new clsTile[intTotalRows5 * this.gintTilesPerRow];
 
             //...populate tiles arrays
-            if (intTotalRows <= 0)
+            if (intTotalRows0 <= 0)
             {
                 blnRetval = false;
             }
             else
             {
-                blnRetval = this.loadTiles(strRetval_01, ref this.gArrTiles);
-                blnRetval = this.loadTiles(strRetval_01, ref this.gArrTiles0);
+                blnRetval = this.loadTiles(strLevel0, ref this.gArrTiles);
+                blnRetval = this.loadTiles(strLevel0, ref this.gArrTiles0);
                
-                blnRetval = this.loadTiles(strRetval_02_01, ref this.gArrTiles1);
-                blnRetval = this.loadTiles(strRetval_02_02, ref this.gArrTiles2);
+                blnRetval = this.loadTiles(strLevel1, ref this.gArrTiles1);
+                blnRetval = this.loadTiles(strLevel2, ref this.gArrTiles2);
 
-                blnRetval = this.loadTiles(strRetval_02_03, ref this.gArrTiles3);
-                blnRetval = this.loadTiles(strRetval_02_04, ref this.gArrTiles4);
-                blnRetval = this.loadTiles(strRetval_02_05, ref this.gArrTiles5);
+                blnRetval = this.loadTiles(strLevel3, ref this.gArrTiles3);
+                blnRetval = this.loadTiles(strLevel4, ref this.gArrTiles4);
+                blnRetval = this.loadTiles(strLevel5, ref this.gArrTiles5);
 
                 //...the following block will setup the camera for viewing - note how drvAreaY is been treated. This drvAreaY
                 //   will be used by the camera to deduct from the total offset as the car is driven through the map.
-                int intCalcDRVAreaY = intTotalRows * clsTile.gcnstIntTileWidthHeight - this.gcnstIntWindowHeight;
-                int intCalcDRVAreaY_EXT_01_01 = intTotalRows_2001 * clsTile.gcnstIntTileWidthHeight - this.gcnstIntWindowHeight;
-                int intCalcDRVAreaY_EXT_01_02 = intTotalRows_2002 * clsTile.gcnstIntTileWidthHeight - this.gcnstIntWindowHeight;
+                int intCalcDRVAreaY0 = intTotalRows0 * clsTile.gcnstIntTileWidthHeight - this.gcnstIntWindowHeight;
+                int intCalcDRVAreaY1 = intTotalRows1 * clsTile.gcnstIntTileWidthHeight - this.gcnstIntWindowHeight;
+                int intCalcDRVAreaY2 = intTotalRows2 * clsTile.gcnstIntTileWidthHeight - this.gcnstIntWindowHeight;
 
-                int intCalcDRVAreaY_EXT_02_01 = intTotalRows_3001 * clsTile.gcnstIntTileWidthHeight - this.gcnstIntWindowHeight;
-                int intCalcDRVAreaY_EXT_02_02 = intTotalRows_3002 * clsTile.gcnstIntTileWidthHeight - this.gcnstIntWindowHeight;
-                int intCalcDRVAreaY_EXT_02_03 = intTotalRows_3003 * clsTile.gcnstIntTileWidthHeight - this.gcnstIntWindowHeight;
+                int intCalcDRVAreaY3 = intTotalRows3 * clsTile.gcnstIntTileWidthHeight - this.gcnstIntWindowHeight;
+                int intCalcDRVAreaY4 = intTotalRows4 * clsTile.gcnstIntTileWidthHeight - this.gcnstIntWindowHeight;
+                int intCalcDRVAreaY5 = intTotalRows5 * clsTile.gcnstIntTileWidthHeight - this.gcnstIntWindowHeight;
 
                 //...init camera object
                 this.gClsCamera = new clsCamera(480, 0,
-                                                intCalcDRVAreaY,
+                                                intCalcDRVAreaY0,
                                                 this.gcnstIntWindowWidth,
                                                 this.gcnstIntWindowHeight,
-                                                intCalcDRVAreaY_EXT_01_01,
-                                                intCalcDRVAreaY_EXT_01_02,
-                                                intCalcDRVAreaY_EXT_02_01,
-                                                intCalcDRVAreaY_EXT_02_02,
-                                                intCalcDRVAreaY_EXT_02_03);
+                                                intCalcDRVAreaY1,
+                                                intCalcDRVAreaY2,
+                                                intCalcDRVAreaY3,
+                                                intCalcDRVAreaY4,
+                                                intCalcDRVAreaY5);
 
             }
 
